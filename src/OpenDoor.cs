@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class OpenDoor : MonoBehaviour {
+    public float doorRotation;
+    public float openlimit;
+	// Use this for initialization
+	void Start () {
+        doorRotation = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+    }
+    [ContextMenu("open")]
+    public void Open()
+    {
+        // doorRotation stays 0 here, so every call rotates by a positive openlimit.
+        if (doorRotation < openlimit)
+        {
+            transform.Rotate(new Vector3(0, openlimit, 0));
+        }
+    }
+}
