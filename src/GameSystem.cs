@@ -16,29 +16,29 @@ public class GameSystem : MonoBehaviour {
     public float SupScoreV;
     public float SupHateV;
     public AudioSource ongaku;
-    public float nbm;
-    public float nbmTime;
+    public float before;
+    public float beforeTime;
     public float penalty;
 	// Use this for initialization
 	void Start () {
-        nbm = controlSlider.value;
-        nbmTime = Time.time;
+        before = controlSlider.value;
+        beforeTime = Time.time;
 	}
 	
 	// Update is called once per frame
 	void Update () {
         // A jump over 40 within 3 seconds of the last change costs penalty.
-        if (controlSlider.value != nbm)
+        if (controlSlider.value != before)
         {
-            if (Time.time - nbmTime < 3f)
+            if (Time.time - beforeTime < 3f)
             {
-                if (nbm - controlSlider.value > 40 || nbm - controlSlider.value < -40)
+                if (before - controlSlider.value > 40 || before - controlSlider.value < -40)
                 {
                     scoreV -= penalty;
                 }
             }
-            nbm = controlSlider.value;
-            nbmTime = Time.time;
+            before = controlSlider.value;
+            beforeTime = Time.time;
         }
         if(controlSlider.value >= 80 && controlSlider.value <= 100)
         {
