@@ -17,7 +17,6 @@ public class Guide : MonoBehaviour
     public float changeDistance;
     float defaultTime;
     public float changRandomTime;
-    float defaultPosition;
     // Use this for initialization
     void Start()
     {
