@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The start: the build list, and one method a scene that creates its objects as the scene file would.
+/// The start: the build list, and one method per scene that creates its objects as the scene file would.
 /// </summary>
 public static class Scenes
 {
