@@ -16,12 +16,14 @@ public class Guide : MonoBehaviour
     public bool randam;
     public float changeDistance;
     float defaultTime;
+    float startTime;
     public float changRandomTime;
     // Use this for initialization
     void Start()
     {
         rt = GetComponent<RectTransform>();
         defaultTime = Time.time;
+        startTime = Time.time;
     }
 
     // Update is called once per frame
@@ -59,8 +61,8 @@ public class Guide : MonoBehaviour
                 }
                 defaultTime = Time.time;
             }
-            // Time.time counts from startup, so changRandomTime is an absolute time.
-            if (Time.time > changRandomTime)
+            // Random mode starts changRandomTime seconds after this game's start.
+            if (Time.time - startTime > changRandomTime)
             {
                 randam = true;
             }

@@ -15,10 +15,10 @@ public class OpenDoor : MonoBehaviour {
     [ContextMenu("open")]
     public void Open()
     {
-        // doorRotation stays 0 here, so every call rotates by a positive openlimit.
         if (doorRotation < openlimit)
         {
             transform.Rotate(new Vector3(0, openlimit, 0));
+            doorRotation += openlimit;
         }
     }
 }

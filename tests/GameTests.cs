@@ -178,6 +178,23 @@ public class GameTests
         Assert.Contains("one-shot clip 5", shown);
     }
 
+    [Fact]
+    public void TheGuideKeepsItsFixedPatternForChangRandomTimeOfEachGame()
+    {
+        Game();
+        Do("set onryoSlider 100");
+        Do("wait 31");
+        Assert.True(Find<Guide>("guide").randam);
+        Do("click");
+        Do("wait 0.1");
+        Do("click");
+        Do("wait 0.1");
+        Do("click");
+        Do("wait 0.1");
+        Assert.Equal("ゲームプレイ", Player.scene);
+        Assert.False(Find<Guide>("guide").randam);
+    }
+
     [Theory]
     [InlineData(200)]
     [InlineData(-200)]
